@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Utilities;
+using System.Web.UI.WebControls;
+
+
+namespace LANDANIX.API
+{
+    /// <summary>
+    /// Builds slider entries from a SharePoint picture list, newest modified first.
+    /// </summary>
+    public static class SliderImageUtility
+    {
+        public static List<SliderImage> GetSliderImages(string siteUrl, string listName, long count, string linkUrl, string transitionEffect)
+        {
+            List<SliderImage> sliderImages = new List<SliderImage>();
+            if (!(String.IsNullOrEmpty(siteUrl) || String.IsNullOrEmpty(listName)))
+            {
+                SPWeb web = Utility.GetSPWeb(siteUrl);
+                try
+                {
+                    SPList list = Utility.GetSPList(listName);
+                    if (list != null)
+                    {
+                        SPQuery query = Utility.GetSPQuery();
+                        // Goes through the string form so a negative count makes uint.Parse throw,
+                        // which the catch below reports as "Images cannot be created".
+                        query.RowLimit = uint.Parse(count.ToString());
+                        // Utility.GetSPList resolves the list from the root web, so siteUrl only
+                        // serves the emptiness check and the error text here.
+                        SPListItemCollection items = list.GetItems(query);
+                        foreach (SPListItem item in items)
+                        {
+                            sliderImages.Add(GetSliderImageFromImageListItem(item, linkUrl, transitionEffect));
+                        }
+                        // An empty list gives an empty result, not an exception.
+                        return sliderImages;
+                    }
+                    else
+                    {
+                        throw Utility.AppendException(new Exception(), "List does not exist in " + siteUrl + " path!!");
+                    }
+                }
+                catch (ApplicationException ae)
+                {
+                    // AppendException always builds a plain Exception, so this branch only handles
+                    // ApplicationException thrown by SharePoint itself.
+                    throw Utility.AppendException(ae, (ae.InnerException.ToString() + "cannot find column."));
+                }
+                catch (Exception ex)
+                {
+                    throw Utility.AppendException(ex, "Images cannot be created!!");
+                }
+            }
+            // Reached only when siteUrl or listName is null or empty.
+            throw Utility.AppendException(new Exception(), "SPWeb url or list name cannot be empty!!");
+        }
+
+        /// <summary>
+        /// linkUrl names a field on the item, not an address; a missing or empty field name leaves
+        /// the link empty.
+        /// </summary>
+        private static SliderImage GetSliderImageFromImageListItem(SPListItem item, string linkUrl, string transitionEffect)
+        {
+            SliderImage image = null;
+            image = new SliderImage(
+                            Utility.GetStringFieldValue(item, "Title"),
+                            Utility.GetStringFieldValue(item, "ServerUrl"),
+                            Utility.GetStringFieldValue(item, linkUrl),
+                            Utility.GetStringFieldValue(item, "EncodedAbsUrl"),
+                            transitionEffect
+                            );
+            return image;
+        }
+    }
+}
