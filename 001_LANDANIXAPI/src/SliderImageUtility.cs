@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Utilities;
 using System.Web.UI.WebControls;
 
 

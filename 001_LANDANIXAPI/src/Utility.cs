@@ -1,9 +1,6 @@
 using System;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using System.Web;
-using Microsoft.SharePoint.WebPartPages;
 using System.Text;
 using System.Web.UI.WebControls;
 
