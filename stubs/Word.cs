@@ -49,7 +49,11 @@ namespace Microsoft.Office.Interop.Word
 
         public Words Words
         {
-            get { return new Words(new Range(this, 0, WordPattern.Match(Text).Length)); }
+            get
+            {
+                Match first = WordPattern.Match(Text);
+                return new Words(new Range(this, first.Index, first.Index + first.Length));
+            }
         }
 
         public ProofreadingErrors SpellingErrors
