@@ -22,7 +22,7 @@ namespace Microsoft.SharePoint
     /// </summary>
     public class SPSite : IDisposable
     {
-        private readonly XElement _site;
+        private XElement _site;
 
         public SPSite(string url)
         {
@@ -34,6 +34,8 @@ namespace Microsoft.SharePoint
 
         public SPWeb OpenWeb(string strUrl)
         {
+            if (_site == null)
+                throw new ObjectDisposedException("SPSite");
             XElement web = _site.Elements("web").FirstOrDefault(w => (string)w.Attribute("url") == strUrl);
             if (web == null)
                 throw new FileNotFoundException("There is no Web named \"" + strUrl + "\".");
@@ -41,24 +43,39 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>
-        /// Holds nothing to release, so the site stays usable after it.
+        /// Releases the site's content: a disposed site opens no web.
         /// </summary>
         public void Dispose()
         {
+            _site = null;
         }
     }
 
     public class SPWeb : IDisposable
     {
+        private SPListCollection _lists;
+
         internal SPWeb(XElement web)
         {
-            Lists = new SPListCollection(web);
+            _lists = new SPListCollection(web);
         }
 
-        public SPListCollection Lists { get; private set; }
+        public SPListCollection Lists
+        {
+            get
+            {
+                if (_lists == null)
+                    throw new ObjectDisposedException("SPWeb");
+                return _lists;
+            }
+        }
 
+        /// <summary>
+        /// Releases the web's lists: a disposed web has none to give.
+        /// </summary>
         public void Dispose()
         {
+            _lists = null;
         }
     }
 

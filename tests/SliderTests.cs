@@ -31,6 +31,8 @@ namespace LANDANIX.Tests
             List<SliderImage> all = SliderImageUtility.GetSliderImages("/", "Slider Pictures", 0, null, "fade");
             Assert.Equal(4, all.Count);
             Assert.All(all, i => Assert.Equal("", i.LinkUrl));
+
+            Assert.Equal(new[] { "Parade" }, SliderImageUtility.GetSliderImages("/events", "Slider Pictures", 0, "SlideLink", "fade").Select(i => i.ImageName));
         }
 
         [Fact]

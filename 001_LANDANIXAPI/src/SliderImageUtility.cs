@@ -20,15 +20,13 @@ namespace LANDANIX.API
                 SPWeb web = Utility.GetSPWeb(siteUrl);
                 try
                 {
-                    SPList list = Utility.GetSPList(listName);
+                    SPList list = Utility.GetSPList(listName, siteUrl);
                     if (list != null)
                     {
                         SPQuery query = Utility.GetSPQuery();
                         // Goes through the string form so a negative count makes uint.Parse throw,
                         // which the catch below reports as "Images cannot be created".
                         query.RowLimit = uint.Parse(count.ToString());
-                        // Utility.GetSPList resolves the list from the root web, so siteUrl only
-                        // serves the emptiness check and the error text here.
                         SPListItemCollection items = list.GetItems(query);
                         foreach (SPListItem item in items)
                         {
@@ -46,7 +44,7 @@ namespace LANDANIX.API
                 {
                     // AppendException always builds a plain Exception, so this branch only handles
                     // ApplicationException thrown by SharePoint itself.
-                    throw Utility.AppendException(ae, (ae.InnerException.ToString() + "cannot find column."));
+                    throw Utility.AppendException(ae, (Convert.ToString(ae.InnerException) + "cannot find column."));
                 }
                 catch (Exception ex)
                 {

@@ -9,17 +9,13 @@ namespace LANDANIX.API
     public static class Utility
     {
         /// <summary>
-        /// Returns the site after the using block has disposed it; callers receive a disposed
-        /// object.
+        /// Opens a new site at the current context's url; the caller disposes it.
         /// </summary>
         public static SPSite GetSPSite()
         {
             try
             {
-                using (SPSite site = new SPSite(SPContext.Current.Site.Url))
-                {
-                    return site;
-                }
+                return new SPSite(SPContext.Current.Site.Url);
             }
             catch (Exception e)
             {
@@ -28,16 +24,13 @@ namespace LANDANIX.API
         }
 
         /// <summary>
-        /// Same pattern: the returned web is already disposed when the caller gets it.
+        /// Opens the web at siteUrl in a new site; the caller disposes it.
         /// </summary>
         public static SPWeb GetSPWeb(string siteUrl)
         {
             try
             {
-                using (SPWeb web = Utility.GetSPSite().OpenWeb(siteUrl))
-                {
-                    return web;
-                }
+                return Utility.GetSPSite().OpenWeb(siteUrl);
             }
             catch (Exception e)
             {
