@@ -181,79 +181,85 @@ namespace LANDANIX.WitSpellChecker
             }
 
             // A new hidden Word instance is started on each click and quit at the end without
-            // saving.
+            // saving, also when the check fails.
             var app = new Application();
-            app.Visible = false;
-
-            var text = _workItem.Fields[field.FieldName].Value.ToString();
-            if (text.Length > 0)
+            try
             {
-                doc = app.Documents.Add(ref template, ref newTemplate, ref documentType, ref visible);
-                // The steps field is not checked as raw text; each step's action and expected
-                // result are checked through the test case instead.
-                if (field.FieldName.Equals("Microsoft.VSTS.TCM.Steps"))
+                app.Visible = false;
+
+                var text = _workItem.Fields[field.FieldName].Value.ToString();
+                if (text.Length > 0)
                 {
-                    // Test Case fix
-                    var tc = _testproject.TestCases.Find(_workItem.Id);
-                    bool DidWeChange = false;
-                    // Only ITestStep actions are checked; other actions in the list are passed
-                    // over.
-                    var steps =
-                        tc.Actions.Where(step => step is ITestStep);
-                    foreach (var temp in steps)
+                    doc = app.Documents.Add(ref template, ref newTemplate, ref documentType, ref visible);
+                    // The steps field is not checked as raw text; each step's action and expected
+                    // result are checked through the test case instead.
+                    if (field.FieldName.Equals("Microsoft.VSTS.TCM.Steps"))
                     {
-                        var step = (ITestStep) temp;
-
-                        var res = RunSpellCheck(step.Title);
-                        if (res != null)
+                        // Test Case fix
+                        var tc = _testproject.TestCases.Find(_workItem.Id);
+                        bool DidWeChange = false;
+                        // Only ITestStep actions are checked; other actions in the list are passed
+                        // over.
+                        var steps =
+                            tc.Actions.Where(step => step is ITestStep);
+                        foreach (var temp in steps)
                         {
-                            step.Title = new ParameterizedString(res);
-                            DidWeChange = true;
-                        }
+                            var step = (ITestStep) temp;
 
-                        var expRes = RunSpellCheck(step.ExpectedResult);
-                        if (expRes != null)
+                            var res = RunSpellCheck(step.Title);
+                            if (res != null)
+                            {
+                                step.Title = new ParameterizedString(res);
+                                DidWeChange = true;
+                            }
+
+                            var expRes = RunSpellCheck(step.ExpectedResult);
+                            if (expRes != null)
+                            {
+                                step.ExpectedResult = new ParameterizedString(expRes);
+                                DidWeChange = true;
+                            }
+
+                        }
+                        // The test case is saved once, and only if at least one step changed.
+                        if (DidWeChange)
                         {
-                            step.ExpectedResult = new ParameterizedString(expRes);
-                            DidWeChange = true;
+                            tc.Save();
+                            tc.Refresh();
+                            DisplayStatus("Refresh Test Case to see changes", false);
                         }
-
-                    }
-                    // The test case is saved once, and only if at least one step changed.
-                    if (DidWeChange)
-                    {
-                        tc.Save();
-                        tc.Refresh();
-                        DisplayStatus("Refresh Test Case to see changes", false);
+                        else
+                        {
+                            DisplayStatus(Resources.Spelling_Grammar_Complete, false);
+                        }
                     }
                     else
                     {
-                        DisplayStatus(Resources.Spelling_Grammar_Complete, false);
+                        // Other wit fields
+                        var runRes = RunSpellCheck(text);
+                        if (runRes == null)
+                        {
+                            DisplayStatus(Resources.Spelling_Grammar_Complete, false);
+                        }
+                        else
+                        {
+                            // The corrected text goes into the work item field but is not saved here.
+                            _workItem.Fields[field.FieldName].Value = runRes;
+                        }
                     }
                 }
                 else
                 {
-                    // Other wit fields
-                    var runRes = RunSpellCheck(text);
-                    if (runRes == null)
-                    {
-                        DisplayStatus(Resources.Spelling_Grammar_Complete, false);
-                    }
-                    else
-                    {
-                        // The corrected text goes into the work item field but is not saved here.
-                        _workItem.Fields[field.FieldName].Value = runRes;
-                    }
+                    DisplayStatus(Resources.Spelling_Grammar_Complete, false);
                 }
             }
-            else
+            finally
             {
-                DisplayStatus(Resources.Spelling_Grammar_Complete, false);
+                object doNotSaveChanges = false;
+                object originalFormat = Missing.Value;
+                object routeDocument = Missing.Value;
+                app.Quit(ref doNotSaveChanges, ref originalFormat, ref routeDocument);
             }
-            object doNotSaveChanges = false;
-            object originalFormat = Missing.Value;
-            object routeDocument = Missing.Value;
-            app.Quit(ref doNotSaveChanges, ref originalFormat, ref routeDocument);
         }
     }
 }
