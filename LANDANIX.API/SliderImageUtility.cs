@@ -61,15 +61,13 @@ namespace LANDANIX.API
         /// </summary>
         private static SliderImage GetSliderImageFromImageListItem(SPListItem item, string linkUrl, string transitionEffect)
         {
-            SliderImage image = null;
-            image = new SliderImage(
+            return new SliderImage(
                             Utility.GetStringFieldValue(item, "Title"),
                             Utility.GetStringFieldValue(item, "ServerUrl"),
                             Utility.GetStringFieldValue(item, linkUrl),
                             Utility.GetStringFieldValue(item, "EncodedAbsUrl"),
                             transitionEffect
                             );
-            return image;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.SharePoint;
 using System.Web;
-using System.Text;
 using System.Web.UI.WebControls;
 
 namespace LANDANIX.API
@@ -106,8 +105,7 @@ namespace LANDANIX.API
         public static SPQuery GetSPQuery()
         {
             SPQuery query = new SPQuery();
-            StringBuilder sb = new StringBuilder(GetOrderByModified());
-            query.Query = sb.ToString(); 
+            query.Query = GetOrderByModified();
             return query;
         }
 

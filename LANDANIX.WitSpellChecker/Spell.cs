@@ -134,14 +134,11 @@ namespace LANDANIX.WitSpellChecker
             // The range ends one character short so the document's final paragraph mark stays;
             // with "ab" plus that mark, Count is 3 and the range 0..2 covers "ab".
             object storyEnd = doc.Characters.Count - 1;
-            var r = doc.Range(ref storyBegin, ref storyEnd);
-            r.Text = string.Empty; // Clear word from last content
+            doc.Range(ref storyBegin, ref storyEnd).Text = string.Empty; // Clear word from last content
             doc.Words.First.InsertBefore(text);
-            var ierrors = 0;
-            var errors = doc.SpellingErrors;
             // Errors are counted before the dialog runs, so the result reflects the original text,
             // not what is left after correcting.
-            ierrors = errors.Count;
+            var ierrors = doc.SpellingErrors.Count;
             // Activates the window owning this control before the spelling dialog opens.
             SwitchToThisWindow(Handle, false);
             doc.CheckSpelling(ref optional, ref optional, ref optional, ref optional, ref optional, ref optional,
@@ -195,17 +192,14 @@ namespace LANDANIX.WitSpellChecker
                     // result are checked through the test case instead.
                     if (field.FieldName.Equals("Microsoft.VSTS.TCM.Steps"))
                     {
-                        // Test Case fix
                         var tc = _testproject.TestCases.Find(_workItem.Id);
                         bool DidWeChange = false;
                         // Only ITestStep actions are checked; other actions in the list are passed
                         // over.
                         var steps =
                             tc.Actions.Where(step => step is ITestStep);
-                        foreach (var temp in steps)
+                        foreach (ITestStep step in steps)
                         {
-                            var step = (ITestStep) temp;
-
                             var res = RunSpellCheck(step.Title);
                             if (res != null)
                             {

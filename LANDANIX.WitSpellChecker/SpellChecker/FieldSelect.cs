@@ -65,7 +65,6 @@ namespace LANDANIX.WitSpellChecker.SpellChecker
                         !string.IsNullOrEmpty(Convert.ToString(field.Value)))
                         // empty fields
                     {
-                        MethodInvoker invoker = null;
                         var fieldItem = new ListViewItem
                         {
                             Name = field.ReferenceName,
@@ -75,7 +74,7 @@ namespace LANDANIX.WitSpellChecker.SpellChecker
                         // thread go through Invoke.
                         if (field_listbox.InvokeRequired)
                         {
-                            field_listbox.Invoke(invoker = () => field_listbox.Items.Add(fieldItem));
+                            field_listbox.Invoke(new MethodInvoker(() => field_listbox.Items.Add(fieldItem)));
                         }
                         else
                         {
